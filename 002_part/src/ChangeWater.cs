@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+
+/*
+Change Water
+
+This routine cycles through the included meshes on each key press to simulate shape changing liquids
+*/
+
+[Serializable]
+public class ChangeWater : MonoBehaviour
+{
+    public GameObject[] waters;
+    private int currentIndex;
+    public void Update()
+    {
+        if (Input.anyKeyDown)
+        {
+            // Advance to the next mesh, wrapping back to the first after the last, so with three
+            // meshes the index runs 1, 2, 0, 1.
+            if (currentIndex < waters.Length - 1)
+                currentIndex++;
+            else
+                currentIndex = 0;
+            // Deactivate every mesh first so only the one chosen below stays visible.
+            int index = 0;
+            GameObject[] array = waters;
+            for (int length = array.Length; index < length; index++)
+            {
+                GameObject gameObject = array[index];
+                gameObject.SetActiveRecursively(false);
+            }
+            waters[currentIndex].SetActiveRecursively(true);
+        }
+    }
+}
