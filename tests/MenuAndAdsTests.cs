@@ -102,7 +102,7 @@ public class AdsTests : SceneTest
 		int before = Printed().Length;
 		InterstitialAd.fills = false;
 		ads.showAdNow();
-		Assert.Equal(new[] { shown, requested }.Where(line => line != null), Printed().Skip(before));
+		Assert.Equal(new[] { shown, requested == null ? null : "AdMob destroys the interstitial", requested }.Where(line => line != null), Printed().Skip(before));
 	}
 
 	[Fact]

@@ -145,6 +145,11 @@ public class AdsManager : MonoBehaviour
 	{
 		string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 		
+		// Release the previous interstitial before creating a new one.
+		if(interstitial != null)
+		{
+			interstitial.Destroy();
+		}
 		// Create an interstitial.
 		interstitial = new InterstitialAd(adUnitId);
 		

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plugin for Unity, with the native iOS SDK's calls: no ad network
-// is reached here; each load, show and hide writes one console line, and an interstitial is loaded
+// is reached here; each load, show, hide and destroy writes one console line, and an interstitial is loaded
 // only where a test's own call makes it so. Compiled with the game, beside the plugin's own files,
 // since they hold the AdPosition and Gender that this API takes.
 using System;
@@ -92,6 +92,12 @@ namespace GoogleMobileAds.Api
 		{
 			loaded = false;
 			Engine.Print("AdMob shows the interstitial");
+		}
+
+		public void Destroy()
+		{
+			loaded = false;
+			Engine.Print("AdMob destroys the interstitial");
 		}
 	}
 }
