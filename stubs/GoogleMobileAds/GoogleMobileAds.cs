@@ -96,7 +96,6 @@ namespace GoogleMobileAds.Api
 
 		public void Destroy()
 		{
-			loaded = false;
 			Engine.Print("AdMob destroys the interstitial");
 		}
 	}
