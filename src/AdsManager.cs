@@ -9,7 +9,7 @@ using UnityEngine.Advertisements;
 
 public class AdsManager : MonoBehaviour
 {
-	private GoogleMobileAds.Api.BannerView bannerView;
+	private BannerView bannerView;
 	private InterstitialAd interstitial;
 	private int count = 30;
 	void Awake()
@@ -37,7 +37,7 @@ public class AdsManager : MonoBehaviour
 		// Each call adds 20 seconds before the next, so gaps run 50, 70, 90 seconds and keep
 		// growing.
 		count += 20;
-		Invoke("showAd", (float)count);
+		Invoke("showAd", count);
 		// Falls back from the AdMob interstitial to Unity Ads, then Chartboost, requesting a new
 		// interstitial whenever another network was used.
 		if(interstitial != null)

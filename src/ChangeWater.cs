@@ -23,13 +23,8 @@ public class ChangeWater : MonoBehaviour
             else
                 currentIndex = 0;
             // Deactivate every mesh first so only the one chosen below stays visible.
-            int index = 0;
-            GameObject[] array = waters;
-            for (int length = array.Length; index < length; index++)
-            {
-                GameObject gameObject = array[index];
-                gameObject.SetActiveRecursively(false);
-            }
+            foreach (GameObject water in waters)
+                water.SetActiveRecursively(false);
             waters[currentIndex].SetActiveRecursively(true);
         }
     }

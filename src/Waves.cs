@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /*
@@ -20,14 +19,14 @@ public class Waves : MonoBehaviour
 
     public void Awake()
     {
-        mesh = ((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
+        mesh = GetComponent<MeshFilter>().mesh;
     }
 
     public void Update()
     {
         // The original vertices are captured once, so each frame's waves are computed from the
         // rest shape rather than piling onto last frame's result.
-        if (RuntimeServices.op_Equality((Array)height, (Array)null))
+        if (height == null)
             height = mesh.vertices;
         Vector3[] vectors = new Vector3[height.Length];
         for (int i = 0; i < vectors.Length; i++)

@@ -125,8 +125,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => gameObject.components.FirstOrDefault(type.IsInstanceOfType);
-
 		// This object's own components first, then its children's, depth first.
 		public Component[] GetComponentsInChildren(Type type)
 		{

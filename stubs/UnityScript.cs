@@ -1,9 +1,6 @@
-// Stand-ins for the UnityScript and Boo runtimes: the members that PathScript and Waves, compiled from
-// UnityScript, call.
-using System;
+// Stand-in for the UnityScript runtime: the Array that PathScript, compiled from UnityScript, uses.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace UnityScript.Lang
@@ -36,33 +33,5 @@ namespace UnityScript.Lang
 		}
 
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
-
-		// Writes back a loop variable that the loop changed; an object item such as a Transform is the
-		// one in the list already, so there is nothing to write.
-		public static void Update(IEnumerator enumerator, object newValue) { }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static object Coerce(object value, Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
-		}
-
-		// Equal when both are null, or of the same length with equal items.
-		public static bool op_Equality(System.Array lhs, System.Array rhs)
-		{
-			if (lhs == null || rhs == null)
-				return lhs == rhs;
-			return lhs.Length == rhs.Length && lhs.Cast<object>().SequenceEqual(rhs.Cast<object>());
-		}
 	}
 }
