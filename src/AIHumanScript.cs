@@ -47,12 +47,12 @@ public class AIHumanScript : MonoBehaviour {
 			if(isMoving)
 			{
 				// Target keeps the character's own height so movement and facing stay level.
-				Vector3 playerPosition = new Vector3(currentDest.position.x, transform.position.y, currentDest.position.z);
+				Vector3 destPosition = new Vector3(currentDest.position.x, transform.position.y, currentDest.position.z);
 				float move = ManSpeed  * Time.deltaTime;
-				transform.position = Vector3.MoveTowards(transform.position, playerPosition, move);
+				transform.position = Vector3.MoveTowards(transform.position, destPosition, move);
 				
 
-		        Vector3 lookPos = (playerPosition - transform.position).normalized;
+		        Vector3 lookPos = (destPosition - transform.position).normalized;
 			    var rotation = Quaternion.LookRotation(lookPos);
 			    // Turn rate scales with the step size, so the faster flee step also turns faster.
 			    transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * move * 60);
@@ -73,12 +73,12 @@ public class AIHumanScript : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 playerPosition = new Vector3(currentDest.position.x, transform.position.y, currentDest.position.z);
+			Vector3 destPosition = new Vector3(currentDest.position.x, transform.position.y, currentDest.position.z);
 			// Fleeing runs 2.5 times walking speed, 5 units per second with ManSpeed 2.
 			float move = 2.5f * ManSpeed  * Time.deltaTime;
-			transform.position = Vector3.MoveTowards(transform.position, playerPosition, move);
+			transform.position = Vector3.MoveTowards(transform.position, destPosition, move);
 			
-			Vector3 lookPos = (playerPosition - transform.position).normalized;
+			Vector3 lookPos = (destPosition - transform.position).normalized;
 			var rotation = Quaternion.LookRotation(lookPos);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * move * 60);
 				

@@ -11,7 +11,7 @@ public class AdsManager : MonoBehaviour
 {
 	private BannerView bannerView;
 	private InterstitialAd interstitial;
-	private int count = 30;
+	private int adDelay = 30;
 	void Awake()
 	{
 
@@ -36,8 +36,8 @@ public class AdsManager : MonoBehaviour
 	{
 		// Each call adds 20 seconds before the next, so gaps run 50, 70, 90 seconds and keep
 		// growing.
-		count += 20;
-		Invoke("showAd", count);
+		adDelay += 20;
+		Invoke("showAd", adDelay);
 		// Falls back from the AdMob interstitial to Unity Ads, then Chartboost, requesting a new
 		// interstitial whenever another network was used.
 		if(interstitial != null)

@@ -18,10 +18,10 @@ public class LookAtTargetController : MonoBehaviour {
 		{
 			if(smooth)
 			{
-				var lookAtTargetPos = Quaternion.LookRotation(Target.position - transform.position);
+				var lookAtTargetRotation = Quaternion.LookRotation(Target.position - transform.position);
 				// Covers a fraction deltaTime times damping of the remaining turn each frame; at
 				// 60 fps with damping 6 that is 0.1.
-				transform.rotation = Quaternion.Slerp(transform.rotation, lookAtTargetPos, Time.deltaTime * damping);
+				transform.rotation = Quaternion.Slerp(transform.rotation, lookAtTargetRotation, Time.deltaTime * damping);
 			}
 			else
 			{

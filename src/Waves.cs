@@ -15,7 +15,7 @@ public class Waves : MonoBehaviour
     public float speed = 1f;
     public float power = 0.3f;
     private Mesh mesh;
-    private Vector3[] height;
+    private Vector3[] originalVertices;
 
     public void Awake()
     {
@@ -26,19 +26,19 @@ public class Waves : MonoBehaviour
     {
         // The original vertices are captured once, so each frame's waves are computed from the
         // rest shape rather than piling onto last frame's result.
-        if (height == null)
-            height = mesh.vertices;
-        Vector3[] vectors = new Vector3[height.Length];
+        if (originalVertices == null)
+            originalVertices = mesh.vertices;
+        Vector3[] vectors = new Vector3[originalVertices.Length];
         for (int i = 0; i < vectors.Length; i++)
         {
-            Vector3 vector = height[i];
+            Vector3 vector = originalVertices[i];
             // Adding x, y and z to the phase shifts the wave per vertex; scale sets its peak
             // height.
             vector.y +=
-                Mathf.Sin(Time.time * speed + height[i].x + height[i].y + height[i].z) * scale;
+                Mathf.Sin(Time.time * speed + originalVertices[i].x + originalVertices[i].y + originalVertices[i].z) * scale;
             vector.y += Mathf.PerlinNoise(
-                height[i].x,
-                height[i].y + Mathf.Sin(Time.time * 0.1f)
+                originalVertices[i].x,
+                originalVertices[i].y + Mathf.Sin(Time.time * 0.1f)
             ) * power;
             vectors[i] = vector;
         }
